@@ -1,0 +1,99 @@
+using System;
+using System.Text;
+using com.think.data.cache.player;
+using com.think.res.resource;
+using UnityEngine;
+
+/// <summary>
+/// Support chat; new entries are put at the front of the label, so the newest show first.
+/// </summary>
+public class CustomerServiceViewScript : SceneViewer
+{
+    public UIInput inputInfo;
+    public UILabel labelInfo;
+
+    private byte probleIndex;
+
+    private string tips = "您的信息已提交成功，请耐心等待游戏客服回复";
+    /// <summary>
+    /// Placeholders: # is the name, $ the question, % the support label and &amp; the reply;
+    /// templete2 has no %, so it is used for questions still awaiting a reply.
+    /// </summary>
+    private string templete = "[00b7d9]#：[-]\n[ffffff]$\n[ffa03b]%[-]\n[ffef80]&[-]\n[9c9c9c]----------------------------\n";
+    private string templete2 = "[00b7d9]#：[-]\n[ffffff]$[-]\n[ffef80]&[-]\n[9c9c9c]----------------------------\n";
+    protected override void _OnStart()
+    {
+        base._OnStart();
+        // Mode 1 asks for the problem list for the current category.
+        RequestFactory.SendServiceProblemRequest(1, probleIndex, null);
+    }
+
+    private void OnAccept()
+    {
+        // Empty input is ignored and nothing is sent.
+        if (inputInfo.text == null || inputInfo.text.Length == 0)
+        {
+            return;
+        }
+        StringBuilder sb = new StringBuilder();
+        // The local echo shows the pending tip in place of a reply.
+        GetGmInfo(templete2, sb, Convert.ToString(PlayerManager.instance.GetProperty(Property.userName)), inputInfo.text, tips);
+        labelInfo.text = sb.ToString() + labelInfo.text;
+        // Mode 0 submits the question under the selected category.
+        RequestFactory.SendServiceProblemRequest(0, probleIndex, inputInfo.text);
+        NGUITools.AddWidgetCollider(labelInfo.gameObject);
+        inputInfo.text = string.Empty;
+    }
+
+    private void OnIndex(int index)
+    {
+        probleIndex = (byte)index;
+    }
+
+    public com.think.messages.ServiceProblemResponse sResponse
+    {
+        set
+        {
+            StringBuilder sb = new StringBuilder();
+            GetGmInfo(templete, sb, value.NickName, value.Problem_desc, value.Problem_reply);
+            labelInfo.text = sb.ToString() + labelInfo.text;
+        }
+    }
+
+    public com.think.messages.ServiceProblemListResponse Response
+    {
+        set
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (var item in value.ServiceProblemList)
+            {
+                // A null or empty reply shows the pending tip instead.
+                if (item.Problem_reply == null || item.Problem_reply == string.Empty)
+                {
+                    GetGmInfo(templete2, sb, item.NickName, item.Problem_desc, tips);
+                }
+                else
+                {
+                    GetGmInfo(templete, sb, item.NickName, item.Problem_desc, item.Problem_reply);
+                }
+            }
+            // Replaces the whole log, unlike the single-reply setter, which puts its entry in
+            // front.
+            labelInfo.text = sb.ToString();
+            NGUITools.AddWidgetCollider(labelInfo.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Replacements run in order, so a # or $ inside the player's text gets replaced by the later
+    /// steps too.
+    /// </summary>
+    private void GetGmInfo(string temps, StringBuilder sb, string playerName, string playerDesc, string gmReply)
+    {
+        string tmp = temps.Replace("#", playerName);
+        tmp = tmp.Replace("$", playerDesc);
+        tmp = tmp.Replace("%", "游戏客服(GM)：");
+        tmp = tmp.Replace("&", gmReply);
+        sb.Append(tmp);
+    }
+}
