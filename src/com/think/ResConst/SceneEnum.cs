@@ -1,0 +1,7 @@
+namespace com.think.ResConst
+{
+    public enum SceneEnum
+    {
+        ExclusiveLevelSelect = 60701,
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.think.data.cache.player
+{
+    public interface PlayerPropertyUpdater
+    {
+        void UpdatePlayerProperty(Property p, object value);
+    }
+}

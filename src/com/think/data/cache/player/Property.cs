@@ -1,0 +1,10 @@
+namespace com.think.data.cache.player
+{
+    public enum Property
+    {
+        token,
+        user_long_id,
+        userName,
+        level,
+    }
+}
