@@ -83,17 +83,23 @@ public static class Program
         Say("points [{0}] (C clickable, x cleared), lines [{1}], marker {2} under {3}", points, lines, Shown(route.mObjXX.gameObject), route.mObjXX.parent.gameObject.name);
     }
 
-    static bool Cleared(GameObject point)
+    public static bool Cleared(GameObject point)
     {
         return Children(point).Any(c => c.GetComponent<UISprite>() != null && c.GetComponent<UISprite>().spriteName == "21032");
     }
 
-    static ExclusiveLevelRouteItem Route(ExclusiveLevel ladder)
+    public static ExclusiveLevelRouteItem Route(ExclusiveLevel ladder)
     {
         return ladder.mAnchor.transform.GetChild(0).GetComponent<ExclusiveLevelRouteItem>();
     }
 
     static GameObject Point(ExclusiveLevel ladder, int index) { return Route(ladder).mPoints[index]; }
+    static string Dialog() { return DialogManager.instance.confirmDialog.GetComponentInChildren<UILabel>().text; }
+
+    static DoorsMapResponse Map(int route, int chapter, int next, int need, bool finish = false)
+    {
+        return new DoorsMapResponse { Route = route, Chapter = chapter, NextLevel = next, Need_level = need, DoorsCurrentLevel = next == 0 ? 30 : next - 1, IsFinish = finish };
+    }
 
     static void Ladder()
     {
@@ -106,27 +112,27 @@ public static class Program
         ShowLadder(ladder);
         ladder.gameObject.SendMessage("SendRequest", 0);
         Say("server answers route 1, chapter 2, next level 13:");
-        ladder.Response = new DoorsMapResponse { Route = 1, Chapter = 2, NextLevel = 13, Need_level = 10, DoorsCurrentLevel = 12 };
+        ladder.Response = Map(1, 2, 13, 10);
         ShowLadder(ladder);
         PlayerManager.instance.SetProperty(Property.token, 28);
         Say("token becomes 28:");
         ShowLadder(ladder);
         Say("server answers route 2, chapter 3, next level 21, needing level 30 (the player is 20):");
-        ladder.Response = new DoorsMapResponse { Route = 2, Chapter = 3, NextLevel = 21, Need_level = 30, DoorsCurrentLevel = 20 };
+        ladder.Response = Map(2, 3, 21, 30);
         ShowLadder(ladder);
         Click(Point(ladder, 0));
-        Say("the current point clicked: dialog \"{0}\"", DialogManager.instance.confirmDialog.GetComponentInChildren<UILabel>().text);
+        Say("the current point clicked: dialog \"{0}\"", Dialog());
         Say("route finished:");
-        ladder.Response = new DoorsMapResponse { Route = 2, Chapter = 3, NextLevel = 30, Need_level = 10, DoorsCurrentLevel = 29, IsFinish = true };
+        ladder.Response = Map(2, 3, 30, 10, true);
         ShowLadder(ladder);
         Say("next level 0 (all cleared):");
-        ladder.Response = new DoorsMapResponse { Route = 2, Chapter = 3, NextLevel = 0, Need_level = 10, DoorsCurrentLevel = 30 };
+        ladder.Response = Map(2, 3, 0, 10);
         ShowLadder(ladder);
         Click(Point(ladder, 4));
-        Say("point 4 clicked: dialog \"{0}\"", DialogManager.instance.confirmDialog.GetComponentInChildren<UILabel>().text);
+        Say("point 4 clicked: dialog \"{0}\"", Dialog());
         Say("reset button (request 3), server answers route 1, next level 13:");
         ladder.gameObject.SendMessage("SendRequest", 3);
-        ladder.Response = new DoorsMapResponse { Route = 1, Chapter = 2, NextLevel = 13, Need_level = 10, DoorsCurrentLevel = 12 };
+        ladder.Response = Map(1, 2, 13, 10);
         ShowLadder(ladder);
         DoorPick(ladder);
         Sweep(ladder);
@@ -206,7 +212,7 @@ public static class Program
             Say("t={0:0.00}s reset {1}, sweep {2}, route point {3}, rewards: {4}", Time.time, Shown(ladder.mBtnReset), Shown(ladder.mBtnSaoDang), route.mCurrentPoint, rewards);
         }
         Say("server answers the refresh, next level 15:");
-        ladder.Response = new DoorsMapResponse { Route = 1, Chapter = 2, NextLevel = 15, Need_level = 10, DoorsCurrentLevel = 14 };
+        ladder.Response = Map(1, 2, 15, 10);
         ShowLadder(ladder);
     }
 
@@ -260,11 +266,11 @@ public static class Program
                 new NewCrossPlayerFightLogResponse { AttackName = "Player12", DefendName = "Player3", WinName = "Player12" },
             }
         };
-        foreach (GameObject row in Children(screen.mGriScoreList.gameObject).Concat(Children(screen.mGriResultList.gameObject)))
+        foreach (GameObject row in Children(screen.mGriScoreList.gameObject).Where((r, i) => i % 8 == 0).Concat(Children(screen.mGriResultList.gameObject)))
         {
             CSkuaFuPlayerGradeItem grade = row.GetComponent<CSkuaFuPlayerGradeItem>();
             UILabel[] labels = grade != null ? grade.mLabels : row.GetComponent<CSKuaFuPlayerResultItem>().mLabels;
-            Say("{0} at y={1}: {2}{3}", row.transform.parent.parent.gameObject.name, row.transform.localPosition.y, string.Join(" | ", labels.Select(l => l.text)), grade != null && grade.isSixteen ? " (top 16)" : "");
+            Say("{0} row at y={1}: {2}{3}", row.transform.parent.parent.gameObject.name, row.transform.localPosition.y, string.Join(" | ", labels.Select(l => l.text)), grade != null && grade.isSixteen ? " (top 16)" : "");
         }
         ShowTournament(screen);
         Say("record tab clicked:");
