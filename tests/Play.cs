@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Opens the example's prefabs as the engine would, and closes them after each test; the engine and
-/// the server stand-in are shared, so tests run one at a time.
+/// the server stand-in are shared, so tests run one at a time, each after the game has run a while.
 /// </summary>
 public abstract class Play : IDisposable
 {
@@ -18,6 +18,7 @@ public abstract class Play : IDisposable
 
     protected Play()
     {
+        Engine.Run(0.2f);
         GameServer.Received.Clear();
     }
 
