@@ -94,9 +94,9 @@ public static class Program
     }
 
     static GameObject Point(ExclusiveLevel ladder, int index) { return Route(ladder).mPoints[index]; }
-    static string Dialog() { return DialogManager.instance.confirmDialog.GetComponentInChildren<UILabel>().text; }
+    public static string Dialog() { return DialogManager.instance.confirmDialog.GetComponentInChildren<UILabel>().text; }
 
-    static DoorsMapResponse Map(int route, int chapter, int next, int need, bool finish = false)
+    public static DoorsMapResponse Map(int route, int chapter, int next, int need, bool finish = false)
     {
         return new DoorsMapResponse { Route = route, Chapter = chapter, NextLevel = next, Need_level = need, DoorsCurrentLevel = next == 0 ? 30 : next - 1, IsFinish = finish };
     }

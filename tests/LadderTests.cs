@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using com.think.data.cache.player;
 using com.think.data.MixedRule;
-using com.think.manager.dialog;
 using com.think.messages;
 using com.think.ResConst;
 using Xunit;
@@ -16,11 +15,6 @@ public class LadderTests : Play
         return Open<ExclusiveLevel>(Prefabs.Ladder());
     }
 
-    private static string Dialog()
-    {
-        return DialogManager.instance.confirmDialog.GetComponentInChildren<UILabel>().text;
-    }
-
     [Fact]
     public void LadderShowsTokenRoutesRequestsAndCloses()
     {
@@ -31,8 +25,8 @@ public class LadderTests : Play
         Assert.Equal("40", ladder.mLblCurrentToken.text);
 
         ladder.gameObject.SendMessage("SendRequest", 3);
-        ladder.Response = Map(13);
-        ladder.Response = Map(5, route: 2);
+        ladder.Response = Program.Map(1, 2, 13, 1);
+        ladder.Response = Program.Map(2, 2, 5, 1);
         Assert.Equal(new byte[] { 3 }, Doors());
         Assert.Equal("2", ladder.mLblCurrentLevel.text);
         Assert.Equal("Route2(Clone)", ladder.mAnchor.transform.GetChild(0).gameObject.name);
@@ -55,7 +49,7 @@ public class LadderTests : Play
     public void RouteMarksTheLevelsPointAndOpensTheDoorPick()
     {
         ExclusiveLevel ladder = OpenLadder();
-        ladder.Response = Map(13);
+        ladder.Response = Program.Map(1, 2, 13, 1);
         ExclusiveLevelRouteItem route = Program.Route(ladder);
         Assert.Equal(new[] { false, false, true, false, false, false, false, false, false, false }, route.mPoints.Select(p => p.collider.enabled));
         Assert.Equal(new[] { true, true, false, false }, route.mPoints.Take(4).Select(Program.Cleared));
@@ -70,23 +64,23 @@ public class LadderTests : Play
     public void FinishedAndFullyClearedRoutes()
     {
         ExclusiveLevel ladder = OpenLadder();
-        ladder.Response = Map(20, finish: true);
+        ladder.Response = Program.Map(1, 2, 20, 1, true);
         Assert.All(Program.Route(ladder).mPoints, p => Assert.False(p.collider.enabled));
         Assert.False(Program.Route(ladder).mObjXX.gameObject.activeSelf);
 
-        ladder.Response = Map(0);
+        ladder.Response = Program.Map(1, 2, 0, 1);
         Assert.All(Program.Route(ladder).mPoints, p => Assert.True(p.collider.enabled && Program.Cleared(p)));
         Program.Click(Program.Route(ladder).mPoints[7]);
-        Assert.Equal("关卡挑战完毕，重置可重新挑战", Dialog());
+        Assert.Equal("关卡挑战完毕，重置可重新挑战", Program.Dialog());
     }
 
     [Fact]
     public void ClickBelowTheNeededLevelOnlyExplains()
     {
         ExclusiveLevel ladder = OpenLadder(20);
-        ladder.Response = Map(21, needLevel: 30);
+        ladder.Response = Program.Map(1, 2, 21, 30);
         Program.Click(Program.Route(ladder).mPoints[0]);
-        Assert.Equal("等级达到30，可继续挑战。", Dialog());
+        Assert.Equal("等级达到30，可继续挑战。", Program.Dialog());
         Assert.False(ExclusiveLevelSelect.Exit);
     }
 
@@ -94,7 +88,7 @@ public class LadderTests : Play
     public void SweepPopsRewardsLevelByLevelThenRefreshes()
     {
         ExclusiveLevel ladder = OpenLadder();
-        ladder.Response = Map(13);
+        ladder.Response = Program.Map(1, 2, 13, 1);
         ExclusiveLevelRouteItem route = Program.Route(ladder);
         ladder.DsResponse = new DoorsSweepResponse
         {

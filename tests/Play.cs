@@ -35,10 +35,6 @@ public abstract class Play : IDisposable
         return GameServer.Received.OfType<DoorsRequest>().Select(r => r.Type).ToArray();
     }
 
-    protected static DoorsMapResponse Map(int nextLevel, int needLevel = 1, bool finish = false, int route = 1)
-    {
-        return new DoorsMapResponse { Route = route, Chapter = 2, NextLevel = nextLevel, Need_level = needLevel, DoorsCurrentLevel = nextLevel - 1, IsFinish = finish };
-    }
 
     public void Dispose()
     {
