@@ -47,8 +47,7 @@ public class CrossServerWar4ViewScript : SceneViewer
 
     private NewCrossPlayerFightLogResponse logResponse;
     /// <summary>
-    /// Init always reads scoreResponse, not this value, so a score response must already be set
-    /// before this setter is used.
+    /// Assigning this adds the given fight record as one more row.
     /// </summary>
     public NewCrossPlayerFightLogResponse LogResponse
     {
@@ -59,7 +58,8 @@ public class CrossServerWar4ViewScript : SceneViewer
         set
         {
             logResponse = value;
-            Init();
+            Utils.getInst(mGriResultList.gameObject, mPreKuaFuPlayerResult).GetComponent<CSKuaFuPlayerResultItem>().Response = value;
+            mGriResultList.Reposition();
         }
     }
 
@@ -76,21 +76,22 @@ public class CrossServerWar4ViewScript : SceneViewer
     }
 
     /// <summary>
-    /// Adds items without clearing the grids, so each call appends another full set of rows.
+    /// Clears the grids, then adds a full set of rows.
     /// </summary>
     private void Init()
     {
+        while (mGriScoreList.transform.childCount > 0) DestroyImmediate(mGriScoreList.transform.GetChild(0).gameObject);
+        while (mGriResultList.transform.childCount > 0) DestroyImmediate(mGriResultList.transform.GetChild(0).gameObject);
         List<NewCrossWeedOutScoreRankPlayerResponse> list = scoreResponse.PlayerRankList;
         for (int i = 0; i < list.Count; i++)
         {
             CSkuaFuPlayerGradeItem obj = Utils.getInst(mGriScoreList.gameObject, mPreKuaFuPlayerGrade).GetComponent<CSkuaFuPlayerGradeItem>();
             obj.Response = list[i];
-            // The first sixteen entries are flagged; the own-info labels turn green once the list
-            // has at least one entry, whichever row is the player's.
+            // The first sixteen entries are flagged; the own-info labels turn green when the
+            // player's row is one of them.
             if (i < 16)
             {
                 obj.isSixteen = true;
-                SetSelfColor(Color.green);
             }
 
             // The player id is read again on every row; it does not change inside the loop.
@@ -102,6 +103,7 @@ public class CrossServerWar4ViewScript : SceneViewer
                 mSelfInfo[1].text = list[i].UserName.ToString();
                 mSelfInfo[2].text = list[i].Score.ToString();
                 mSelfInfo[3].text = list[i].WheelNum.ToString();
+                if (i < 16) SetSelfColor(Color.green);
             }
 
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using com.think.data.cache.player;
 using com.think.res.resource;
 using UnityEngine;
@@ -85,15 +86,12 @@ public class CustomerServiceViewScript : SceneViewer
     }
 
     /// <summary>
-    /// Replacements run in order, so a # or $ inside the player's text gets replaced by the later
-    /// steps too.
+    /// The template's placeholders are replaced in one pass, so the player's own text stays as
+    /// written.
     /// </summary>
     private void GetGmInfo(string temps, StringBuilder sb, string playerName, string playerDesc, string gmReply)
     {
-        string tmp = temps.Replace("#", playerName);
-        tmp = tmp.Replace("$", playerDesc);
-        tmp = tmp.Replace("%", "游戏客服(GM)：");
-        tmp = tmp.Replace("&", gmReply);
+        string tmp = Regex.Replace(temps, "[#$%&]", m => m.Value == "#" ? playerName : m.Value == "$" ? playerDesc : m.Value == "%" ? "游戏客服(GM)：" : gmReply);
         sb.Append(tmp);
     }
 }

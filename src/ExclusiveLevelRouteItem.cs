@@ -104,11 +104,11 @@ public class ExclusiveLevelRouteItem : MonoBehaviour
                 else
                 {
                     mPoints[i].collider.enabled = false;
-                    // Points already passed get a cleared overlay; it is cloned on every call, so
-                    // repeated Inits stack more copies.
-                    if (i < mCurrentPoint)
+                    // Points already passed get a cleared overlay, once.
+                    if (i < mCurrentPoint && mPoints[i].transform.Find("Cleared") == null)
                     {
                         GameObject obj = Instantiate(mPoints[i].transform.GetChild(0).gameObject) as GameObject;
+                        obj.name = "Cleared";
                         obj.transform.parent = mPoints[i].transform;
                         obj.transform.localScale = new Vector3(68, 93, 1);
                         obj.transform.localPosition = new Vector3(25, 40f, 0f);
@@ -151,7 +151,9 @@ public class ExclusiveLevelRouteItem : MonoBehaviour
                     DialogManager.instance.OpenConfirmDialog("关卡挑战完毕，重置可重新挑战");
                 };
             }
+            if (mPoints[i].transform.Find("Cleared") != null) continue;
             GameObject obj = Instantiate(mPoints[i].transform.GetChild(0).gameObject) as GameObject;
+            obj.name = "Cleared";
             obj.transform.parent = mPoints[i].transform;
             obj.transform.localScale = new Vector3(68, 93, 1);
             obj.transform.localPosition = new Vector3(25, 40f, 0f);

@@ -40,8 +40,8 @@ public class ExclusiveLevelSelect : SceneViewer
             // The fight request (2) is sent 2 s later so the result can be seen first.
             Invoke("SendToFight", 2);
 
-            // Adds the refresh handler on every response, and it is never removed here, so
-            // handlers build up.
+            // The refresh handler is held once, and released when the screen is destroyed.
+            FightResultOperationScript2.FightBackToDoEvent -= SendToRefresh;
             FightResultOperationScript2.FightBackToDoEvent += SendToRefresh;
         }
     }
@@ -89,6 +89,7 @@ public class ExclusiveLevelSelect : SceneViewer
     {
         base._OnDestroy();
         Instance = null;
+        FightResultOperationScript2.FightBackToDoEvent -= SendToRefresh;
     }
     [Range(0, 5)]
     public float marqueeTime = 1f;

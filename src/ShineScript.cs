@@ -44,15 +44,17 @@ public class ShineScript : MonoBehaviour
                     startFlag = false;
                     if (widget != null)
                     {
+                        widget.enabled = true;
                         widget.color = tColor;
                     }
                 }
                 else
                 {
                     // Odd steps hide the target and use shineColor[1], even steps show it with
-                    // shineColor[0], so shineColor needs two entries.
+                    // shineColor[0], so shineColor needs two entries. A script that blinks its own
+                    // object hides its widget instead, as a hidden object gets no more updates.
                     int a = _count % 2;
-                    Utils.SetActive(target, (a==0));
+                    if (widget != null) widget.enabled = (a==0); else Utils.SetActive(target, (a==0));
                     if (widget != null && shineColor != null)
                     {
                         widget.color = shineColor[a];

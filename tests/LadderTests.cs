@@ -159,5 +159,8 @@ public class LadderTests : Play
         pick.Response = new DoorsMonsterResponse { Image_type = 2 };
         Assert.Equal("21066", pick.selectItems[0].mSprResult.spriteName);
         Assert.Equal("four", pick.mLblDesc.text);
+        pick.Response = new DoorsMonsterResponse { Image_type = 2 };
+        new GameObject("FightResult").AddComponent<FightResultOperationScript2>().gameObject.SendMessage("OnBack");
+        Assert.Single(Doors(), d => d == 0);
     }
 }

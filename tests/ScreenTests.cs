@@ -23,6 +23,15 @@ public class ScreenTests : Play
         Assert.False(shine.target.activeSelf);
         Engine.Run(1.2f);
         Assert.True(shine.target.activeSelf);
+
+        GameObject own = Prefabs.Blink();
+        own.GetComponent<ShineScript>().target = null;
+        shine = Open<ShineScript>(own);
+        shine.shineColor = new[] { Color.white, Color.yellow };
+        UIWidget label = shine.gameObject.GetComponentInChildren<UIWidget>();
+        shine.gameObject.SendMessage("OnShine");
+        Engine.Run(1.2f);
+        Assert.True(shine.gameObject.activeSelf && label.enabled && label.color.Equals(Color.white));
     }
 
     [Fact]
@@ -119,6 +128,9 @@ public class ScreenTests : Play
         Assert.Equal(new[] { "3", "P3", "97", "2" }, screen.mSelfInfo.Select(l => l.text));
         Assert.Equal("P9", screen.mGriResultList.transform.GetChild(0).GetComponent<CSKuaFuPlayerResultItem>().mLabels[1].text);
         Assert.False(screen.mDragResultList.gameObject.activeSelf);
+        screen.LogResponse = new NewCrossPlayerFightLogResponse { AttackName = "P5", DefendName = "P7", WinName = "P7" };
+        Assert.Equal(17, scores.childCount);
+        Assert.Equal("P7", screen.mGriResultList.transform.GetChild(1).GetComponent<CSKuaFuPlayerResultItem>().mLabels[1].text);
 
         Program.Click(screen.mBtnRecordView);
         Assert.Equal(new[] { "10098", "10099" }, screen.mSprSelectBg.Select(s => s.spriteName));
