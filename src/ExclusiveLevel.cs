@@ -35,9 +35,9 @@ public class ExclusiveLevel : SceneViewer, PlayerPropertyUpdater
         base._OnAwake();
     }
 
-    protected override void _OnEable()
+    protected override void _OnEnable()
     {
-        base._OnEable();
+        base._OnEnable();
         EventHander.RegisterVoidFun("ExclusiveLevelCloseOtherWnd", OnClose);
         // The true argument is passed on registration; Unregist in _OnDisable pairs with it.
         PlayerManager.instance.Regist(Property.token, this, true);

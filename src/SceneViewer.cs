@@ -6,13 +6,13 @@ using UnityEngine;
 public class SceneViewer : MonoBehaviour
 {
     void Awake() { _OnAwake(); }
-    void OnEnable() { _OnEable(); }
+    void OnEnable() { _OnEnable(); }
     void Start() { _OnStart(); }
     void OnDisable() { _OnDisable(); }
     void OnDestroy() { _OnDestroy(); }
 
     protected virtual void _OnAwake() { }
-    protected virtual void _OnEable() { }
+    protected virtual void _OnEnable() { }
     protected virtual void _OnStart() { }
     protected virtual void _OnDisable() { }
     protected virtual void _OnDestroy() { }
