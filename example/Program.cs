@@ -139,13 +139,13 @@ public static class Program
         Say("event ExclusiveLevelCloseOtherWnd:");
         EventHander.CallVoidFun("ExclusiveLevelCloseOtherWnd");
         Engine.Run(0);
-        Say("ladder open: {0}", ExclusiveLevel.Exit);
+        Say("ladder open: {0}", ExclusiveLevel.Exists);
         ladder = Prefabs.Open<ExclusiveLevel>(Prefabs.Ladder());
         Engine.Run(0);
         Say("reopened: token {0}; event PackageViewScriptCloseOtherWnd:", ladder.mLblCurrentToken.text);
         EventHander.CallVoidFun("PackageViewScriptCloseOtherWnd");
         Engine.Run(0);
-        Say("ladder open: {0}", ExclusiveLevel.Exit);
+        Say("ladder open: {0}", ExclusiveLevel.Exists);
     }
 
     static void ShowDoors(ExclusiveLevelSelect pick)
@@ -303,7 +303,7 @@ public static class Program
         foreach (CSResultItem item in screen.mCSResultItems) Say("{0}: {1}", item.gameObject.name, string.Join(" | ", item.mLabels.Select(l => l.text)));
         Click(screen.mBtnBack);
         Engine.Run(0);
-        Say("back clicked: screen open: {0}", CrossServerWar6ViewScript.Exit);
+        Say("back clicked: screen open: {0}", CrossServerWar6ViewScript.Exists);
     }
 
     static void CustomerService()

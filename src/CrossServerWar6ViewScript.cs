@@ -17,7 +17,7 @@ public class CrossServerWar6ViewScript : SceneViewer
     public GameObject mBtnBack;
 
     public static CrossServerWar6ViewScript Instance = null;
-    public static bool Exit
+    public static bool Exists
     {
         get
         {

@@ -21,7 +21,7 @@ public class ExclusiveLevel : SceneViewer, PlayerPropertyUpdater
 
     public static ExclusiveLevel Instance = null;
 
-    public static bool Exit
+    public static bool Exists
     {
         get
         {

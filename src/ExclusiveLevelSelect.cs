@@ -48,7 +48,7 @@ public class ExclusiveLevelSelect : SceneViewer
 
     public static ExclusiveLevelSelect Instance = null;
 
-    public static bool Exit
+    public static bool Exists
     {
         get
         {

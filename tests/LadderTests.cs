@@ -37,12 +37,12 @@ public class LadderTests : Play
         Assert.Equal("40", ladder.mLblCurrentToken.text);
         EventHander.CallVoidFun("ExclusiveLevelCloseOtherWnd");
         Engine.Run(0);
-        Assert.False(ExclusiveLevel.Exit);
+        Assert.False(ExclusiveLevel.Exists);
 
         OpenLadder();
         EventHander.CallVoidFun("PackageViewScriptCloseOtherWnd");
         Engine.Run(0);
-        Assert.False(ExclusiveLevel.Exit);
+        Assert.False(ExclusiveLevel.Exists);
     }
 
     [Fact]
@@ -81,7 +81,7 @@ public class LadderTests : Play
         ladder.Response = Program.Map(1, 2, 21, 30);
         Program.Click(Program.Route(ladder).mPoints[0]);
         Assert.Equal("等级达到30，可继续挑战。", Program.Dialog());
-        Assert.False(ExclusiveLevelSelect.Exit);
+        Assert.False(ExclusiveLevelSelect.Exists);
     }
 
     [Fact]

@@ -157,7 +157,7 @@ public class ScreenTests : Play
         Assert.Equal(new[] { "A1", "D2", "A3" }, screen.mCSResultItems.Select((item, i) => item.mLabels[i].text));
         Program.Click(screen.mBtnBack);
         Engine.Run(0);
-        Assert.False(CrossServerWar6ViewScript.Exit);
+        Assert.False(CrossServerWar6ViewScript.Exists);
     }
 
     private static string Entry(string question, string reply)
