@@ -70,7 +70,7 @@ public class CrossServerWar4ViewScript : SceneViewer
         // one.
         index = 0;
         mSprSelectBg[index].spriteName = "10099";
-        UIEventListener.Get(mBtnBack).onClick = OnClickEixt;
+        UIEventListener.Get(mBtnBack).onClick = OnClickExit;
         UIEventListener.Get(mBtnRecordView).onClick = OnClickShowRecordView;
         UIEventListener.Get(mBtnScoreView).onClick = OnClickShowScoreView;
     }
@@ -123,7 +123,7 @@ public class CrossServerWar4ViewScript : SceneViewer
         mDragResultList.gameObject.SetActive(false);
     }
 
-    private void OnClickEixt(GameObject go)
+    private void OnClickExit(GameObject go)
     {
         // Scene 60612 is shown again, if it is loaded, before this screen goes back.
         SceneViewer BaiWanDaQuanviewer = SceneManager.Instance.getSceneViewer(60612);

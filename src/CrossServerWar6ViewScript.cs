@@ -54,7 +54,7 @@ public class CrossServerWar6ViewScript : SceneViewer
 
     private void Init()
     {
-        UIEventListener.Get(mBtnBack).onClick = OnClickEixt;
+        UIEventListener.Get(mBtnBack).onClick = OnClickExit;
         // Exactly three entries are read, so ListFightLog and mCSResultItems both need at least
         // three items.
         for (int i = 0; i < 3; i++)
@@ -63,7 +63,7 @@ public class CrossServerWar6ViewScript : SceneViewer
         }
     }
 
-    private void OnClickEixt(GameObject go)
+    private void OnClickExit(GameObject go)
     {
         OnBack();
     }

@@ -13,20 +13,20 @@ public class CustomerServiceViewScript : SceneViewer
     public UIInput inputInfo;
     public UILabel labelInfo;
 
-    private byte probleIndex;
+    private byte problemIndex;
 
     private string tips = "您的信息已提交成功，请耐心等待游戏客服回复";
     /// <summary>
     /// Placeholders: # is the name, $ the question, % the support label and &amp; the reply;
-    /// templete2 has no %, so it is used for questions still awaiting a reply.
+    /// template2 has no %, so it is used for questions still awaiting a reply.
     /// </summary>
-    private string templete = "[00b7d9]#：[-]\n[ffffff]$\n[ffa03b]%[-]\n[ffef80]&[-]\n[9c9c9c]----------------------------\n";
-    private string templete2 = "[00b7d9]#：[-]\n[ffffff]$[-]\n[ffef80]&[-]\n[9c9c9c]----------------------------\n";
+    private string template = "[00b7d9]#：[-]\n[ffffff]$\n[ffa03b]%[-]\n[ffef80]&[-]\n[9c9c9c]----------------------------\n";
+    private string template2 = "[00b7d9]#：[-]\n[ffffff]$[-]\n[ffef80]&[-]\n[9c9c9c]----------------------------\n";
     protected override void _OnStart()
     {
         base._OnStart();
         // Mode 1 asks for the problem list for the current category.
-        RequestFactory.SendServiceProblemRequest(1, probleIndex, null);
+        RequestFactory.SendServiceProblemRequest(1, problemIndex, null);
     }
 
     private void OnAccept()
@@ -38,17 +38,17 @@ public class CustomerServiceViewScript : SceneViewer
         }
         StringBuilder sb = new StringBuilder();
         // The local echo shows the pending tip in place of a reply.
-        GetGmInfo(templete2, sb, Convert.ToString(PlayerManager.instance.GetProperty(Property.userName)), inputInfo.text, tips);
+        GetGmInfo(template2, sb, Convert.ToString(PlayerManager.instance.GetProperty(Property.userName)), inputInfo.text, tips);
         labelInfo.text = sb.ToString() + labelInfo.text;
         // Mode 0 submits the question under the selected category.
-        RequestFactory.SendServiceProblemRequest(0, probleIndex, inputInfo.text);
+        RequestFactory.SendServiceProblemRequest(0, problemIndex, inputInfo.text);
         NGUITools.AddWidgetCollider(labelInfo.gameObject);
         inputInfo.text = string.Empty;
     }
 
     private void OnIndex(int index)
     {
-        probleIndex = (byte)index;
+        problemIndex = (byte)index;
     }
 
     public com.think.messages.ServiceProblemResponse sResponse
@@ -56,7 +56,7 @@ public class CustomerServiceViewScript : SceneViewer
         set
         {
             StringBuilder sb = new StringBuilder();
-            GetGmInfo(templete, sb, value.NickName, value.Problem_desc, value.Problem_reply);
+            GetGmInfo(template, sb, value.NickName, value.Problem_desc, value.Problem_reply);
             labelInfo.text = sb.ToString() + labelInfo.text;
         }
     }
@@ -71,11 +71,11 @@ public class CustomerServiceViewScript : SceneViewer
                 // A null or empty reply shows the pending tip instead.
                 if (item.Problem_reply == null || item.Problem_reply == string.Empty)
                 {
-                    GetGmInfo(templete2, sb, item.NickName, item.Problem_desc, tips);
+                    GetGmInfo(template2, sb, item.NickName, item.Problem_desc, tips);
                 }
                 else
                 {
-                    GetGmInfo(templete, sb, item.NickName, item.Problem_desc, item.Problem_reply);
+                    GetGmInfo(template, sb, item.NickName, item.Problem_desc, item.Problem_reply);
                 }
             }
             // Replaces the whole log, unlike the single-reply setter, which puts its entry in

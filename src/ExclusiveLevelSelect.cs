@@ -138,7 +138,7 @@ public class ExclusiveLevelSelect : SceneViewer
     /// <summary>
     /// index is 0-based and also indexes m_FxPos, which holds three positions, one per door.
     /// </summary>
-    public void CanelMarqueeFx(int index)
+    public void CancelMarqueeFx(int index)
     {
         if (IsInvoking("MarqueeFx"))
         {

@@ -13,7 +13,7 @@ public class ExclusiveLevelSelectItem : MonoBehaviour
         ExclusiveLevelSelect.Instance.CurrentSelectId = mSelectId;
         RequestFactory.SendDoorsRequest((byte)1);
         ExclusiveLevelSelect.Instance.SetAllItemDisable();
-        ExclusiveLevelSelect.Instance.CanelMarqueeFx(mSelectId - 1);
+        ExclusiveLevelSelect.Instance.CancelMarqueeFx(mSelectId - 1);
         Invoke("ResetBtnAble", 10);
     }
 
