@@ -208,7 +208,7 @@ public class ExclusiveLevelRouteItem : MonoBehaviour
             index = sweepAward.Key;
         }
         ExclusiveLevel.Instance.SetBtnAble(true);
-        RequestFactory.SendDoorsRequest((byte)0);
+        RequestFactory.SendDoorsRequest(0);
         isMopup = false;
     }
 

@@ -71,12 +71,12 @@ public class ExclusiveLevelSelect : SceneViewer
 
     void SendToFight()
     {
-        RequestFactory.SendDoorsRequest((byte)2);
+        RequestFactory.SendDoorsRequest(2);
     }
 
     void SendToRefresh()
     {
-        RequestFactory.SendDoorsRequest((byte)0);
+        RequestFactory.SendDoorsRequest(0);
     }
 
     protected override void _OnAwake()

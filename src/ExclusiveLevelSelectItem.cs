@@ -11,7 +11,7 @@ public class ExclusiveLevelSelectItem : MonoBehaviour
     private void SendToFightRequest()
     {
         ExclusiveLevelSelect.Instance.CurrentSelectId = mSelectId;
-        RequestFactory.SendDoorsRequest((byte)1);
+        RequestFactory.SendDoorsRequest(1);
         ExclusiveLevelSelect.Instance.SetAllItemDisable();
         ExclusiveLevelSelect.Instance.CancelMarqueeFx(mSelectId - 1);
         Invoke("ResetBtnAble", 10);
