@@ -103,10 +103,6 @@ public class ExclusiveLevelRewardItem : MonoBehaviour
                 // Star rewards always use the first atlas.
                 if (res.Type == (int)RewardType.Rewardtype_star)
                 {
-                    var arrStarIcon = GeneralStarManager.instance.StarIcons();
-                    var arrStarIcon2 = GeneralStarManager.instance.StarIcons2();
-                    // nIndex and both star icon arrays are computed but not used.
-                    int nIndex = res.Icon - 1;
                     // A positive Icon overrides the default sprite name, and a non-empty Resource
                     // overrides the default name.
                     SetReward(m_Atlas[0], sprIcon, res.Icon > 0 ? res.Icon.ToString() : objIcon[res.Type], lblreward, !string.IsNullOrEmpty(res.Resource) ? res.Resource : objName[res.Type], res.Num.ToString());

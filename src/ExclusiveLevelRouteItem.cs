@@ -177,7 +177,6 @@ public class ExclusiveLevelRouteItem : MonoBehaviour
 
     IEnumerator StartMopup()
     {
-        int index = 0;
         // Sorted by level so the points animate in order.
         m_sweepAwardList = m_sweepAwardList.OrderBy(entry => entry.Key)
                                        .ToDictionary(pair => pair.Key, pair => pair.Value);
@@ -204,8 +203,6 @@ public class ExclusiveLevelRouteItem : MonoBehaviour
             }
 
             yield return new WaitForSeconds(mopupTime);
-
-            index = sweepAward.Key;
         }
         ExclusiveLevel.Instance.SetBtnAble(true);
         RequestFactory.SendDoorsRequest(0);

@@ -4,3 +4,4 @@ namespace Think.Log { }
 namespace com.think.scene.map { }
 namespace com.think.data.map { }
 namespace com.think.res.resource { }
+namespace com.think.scene.generalStar { }
