@@ -191,7 +191,7 @@ public class ExclusiveLevelRouteItem : MonoBehaviour
             for (int i = 0, cnt = list.Count; i < cnt; i++)
             {
                 // Each reward pops after 0.5 s, rises from +20 to +80, and is destroyed at 0.6 s.
-                yield return new WaitForSeconds(0.5f);
+                yield return new WaitForSeconds(rewardTime);
                 
                 GameObject objPre = Utils.getInst(obj, mRewardItemPre);
                 objPre.GetComponent<ExclusiveLevelRewardItem>().Response = list[i];
