@@ -54,7 +54,14 @@ public class ShineScript : MonoBehaviour
                     // shineColor[0], so shineColor needs two entries. A script that blinks its own
                     // object hides its widget instead, as a hidden object gets no more updates.
                     int a = _count % 2;
-                    if (widget != null) widget.enabled = (a==0); else Utils.SetActive(target, (a==0));
+                    if (widget != null)
+                    {
+                        widget.enabled = (a==0);
+                    }
+                    else
+                    {
+                        Utils.SetActive(target, (a==0));
+                    }
                     if (widget != null && shineColor != null)
                     {
                         widget.color = shineColor[a];
